@@ -1,0 +1,14 @@
+namespace FunnyBotShared
+{
+    public enum GameState : byte
+    {
+        Waiting,
+        Prompt,
+        Vote,
+        ReadMode,
+        VoteResult,
+        GameOver,
+        GameResult,
+        Intermission
+    }
+}
