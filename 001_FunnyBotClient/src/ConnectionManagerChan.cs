@@ -89,7 +89,7 @@ namespace FunnyBotClient
             tcpClient = null;
             // Winvoke marshals the tab change because CloseClient can be called from the
             // background receive thread.
-            Form1.i.Winvoke(delegate { Form1.i.ChangeTab(GameState.Connection); });
+            Form1.i.Winvoke(delegate { Form1.i.ChangeTab(GameState.GameOver); });
             TTSManager.SayLine(new TTSLine("Disconnected from server."));
 
             if (receiveThread != null)

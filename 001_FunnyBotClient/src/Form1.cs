@@ -99,7 +99,7 @@ namespace FunnyBotClient
             );
 
             this.subtitleLabelMat.BackColor = System.Drawing.Color.FromArgb(230, 230, 230);
-            ChangeTab(GameState.CONNECTING);
+            ChangeTab(GameState.GameOver);
             // A one-pixel item size hides the tab headers, so pages change only through ChangeTab.
             this.bottomTabControlMat.ItemSize = new Size(0, 1);
 
@@ -118,18 +118,18 @@ namespace FunnyBotClient
             string showTab = "";
             switch (gameState)
             {
-                case GameState.CONNECTING:
+                case GameState.GameOver:
                     showTab = "connectPageMat";
                     break;
-                case GameState.READING:
+                case GameState.ReadMode:
                     showTab = "readModePageMat";
                     this.readModeLabelMat.Text = "Please wait...";
                     break;
-                case GameState.WAITING:
+                case GameState.Waiting:
                     showTab = "readModePageMat";
                     this.readModeLabelMat.Text = "Waiting for game to start.";
                     break;
-                case GameState.ANSWERTING:
+                case GameState.Prompt:
                     // In this state gm.MyUser must be non-null. Spectators get the read page
                     // instead of the answer box.
                     if (gm.MyUser.IsSpectator)
@@ -142,19 +142,19 @@ namespace FunnyBotClient
                         showTab = "writeModePageMat";
                     }
                     break;
-                case GameState.ROUNDEND:
+                case GameState.VoteResult:
                     showTab = "voteModePageMat";
                     SetupRoundEndButtons();
                     break;
-                case GameState.VOTING:
+                case GameState.Vote:
                     showTab = "voteModePageMat";
                     SetupVoteButtons();
                     break;
-                case GameState.GAMEEND:
+                case GameState.GameResult:
                     showTab = "voteModePageMat";
                     SetupGameEndButtons();
                     break;
-                case GameState.CURRENTSTANDING:
+                case GameState.Intermission:
                     showTab = "voteModePageMat";
                     SetupCurrentStandingButtons();
                     break;
@@ -379,7 +379,7 @@ namespace FunnyBotClient
         {
             // Leaving the vote page before sending removes the buttons, so a second vote cannot be
             // clicked.
-            ChangeTab(GameState.READING);
+            ChangeTab(GameState.ReadMode);
             ConnectionManagerChan.SendPackage(new Vote(user.ID));
         }
 
@@ -451,7 +451,7 @@ namespace FunnyBotClient
             ConnectionManagerChan.SendPackage(new FunnyBotShared.Packages.Answer(new FunnyBotShared.Answer(answerInputBoxMat.Text, gm.MyID)));
             // The answer text is already captured in the package, so clearing the box afterwards
             // is safe.
-            ChangeTab(GameState.READING);
+            ChangeTab(GameState.ReadMode);
             answerInputBoxMat.Text = "";
         }
 

@@ -21,7 +21,7 @@ namespace FunnyBotClient
         public GameManager()
         {
             // A new manager starts at the login stage until the server sends a state change.
-            currentState = GameState.Login;
+            currentState = GameState.GameOver;
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace FunnyBotClient
             currentState = state;
             Form1.i.Winvoke(() => Form1.i.ChangeTab(state));
 
-            if (state == GameState.Writing)
+            if (state == GameState.Prompt)
             {
                 foreach (var item in allUsers)
                 {
@@ -51,7 +51,7 @@ namespace FunnyBotClient
             Form1.i.Winvoke(() => Form1.PromptText = CurrentPrompt.Replace("blank", "____").Display);
         }
 
-        public void ReadAnswer(Answer answer) {
+        public void ReadAnswer(FunnyBotShared.Answer answer) {
             // Answers that arrive before any prompt are dropped, since there is no sentence to
             // fill.
             if ((object)CurrentPrompt == null)

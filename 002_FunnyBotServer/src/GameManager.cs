@@ -70,7 +70,7 @@ namespace FunnyBotServer
                 }
             }
 
-            client.SendPackage(new ClientStateChange(GameState.STATE_CONNECT));
+            client.SendPackage(new ClientStateChange(GameState.Waiting));
         }
 
         private void ClientDisconnected(Client client)
@@ -166,7 +166,7 @@ namespace FunnyBotServer
 
 
 
-            ChangeClientState(GameState.STATE_SPEAKING);
+            ChangeClientState(GameState.ReadMode);
             SpeakToAll(lineManager.Lines("Intro1").GetNext(), true);
             SpeakToAll(lineManager.Lines("Intro2").GetNext(), true);
             SpeakToAll(lineManager.Lines("Intro3").GetNext(), true);
@@ -220,7 +220,7 @@ namespace FunnyBotServer
 
         void RoundReadPrompt()
         {
-            ChangeClientState(GameState.STATE_SPEAKING);
+            ChangeClientState(GameState.ReadMode);
 
             if (round == 2)
             {
@@ -240,7 +240,7 @@ namespace FunnyBotServer
 
         void RoundGetAnswers()
         {
-            ChangeClientState(GameState.STATE_TYPING);
+            ChangeClientState(GameState.Prompt);
 
             Log("Waiting for answers");
             // The timeout gives each missing player an empty answer, so every user has a last
@@ -260,7 +260,7 @@ namespace FunnyBotServer
         void RoundReadAnswers()
         {
             Log("Reading answer");
-            ChangeClientState(GameState.STATE_SPEAKING);
+            ChangeClientState(GameState.ReadMode);
             if (!EnoughPlayers) return;
 
             SpeakToAll(lineManager.Lines("Preanswer").GetNext(), true);
@@ -299,7 +299,7 @@ namespace FunnyBotServer
 
         void RoundGetVotes()
         {
-            ChangeClientState(GameState.STATE_VOTING);
+            ChangeClientState(GameState.Vote);
             SpeakToAll(lineManager.Lines("Prevote").GetNext(), true);
             Log("Waiting for votes");
             // Waits until every player who has not voted has no valid answer to vote for but their
@@ -324,7 +324,7 @@ namespace FunnyBotServer
         void RoundReadVotes()
         {
             SendGameInfo();
-            ChangeClientState(GameState.STATE_COUNTING_VOTES);
+            ChangeClientState(GameState.VoteResult);
 
             if (!EnoughPlayers) return;
 
@@ -364,7 +364,7 @@ namespace FunnyBotServer
 
         void RoundIntermission()
         {
-            ChangeClientState(GameState.STATE_SHOWING_LEADERBOARD);
+            ChangeClientState(GameState.Intermission);
             Log("Showing intermission");
 
             // Ties go to the first in order; with no players the line names "no one".
@@ -393,7 +393,7 @@ namespace FunnyBotServer
 
         void PhaseEndGame()
         {
-            ChangeClientState(GameState.STATE_SHOWING_WINNER);
+            ChangeClientState(GameState.GameResult);
 
             Log("The game is over");
 
@@ -437,7 +437,7 @@ namespace FunnyBotServer
         
         void PhaseDisconnectAll()
         {
-            ChangeClientState(GameState.STATE_GAME_OVER);
+            ChangeClientState(GameState.GameOver);
 
             Log("Disconneting players");
             ClientHandler.DropAllClients();
