@@ -44,7 +44,7 @@ namespace FunnyBotClient
 
                     // Only an exact ASCII match counts as a server announcement; every other
                     // datagram is ignored.
-                    if (message == "FunnyBot host.example")
+                    if (message == FunnyBotShared.NetworkHelper.SERVERIDENTIFIER)
                     {
                         // The address is filled in only while the field is empty, so a typed or
                         // earlier address is never overwritten.
