@@ -50,10 +50,11 @@ namespace FunnyBotServer
             User user = Program.gm.UserFromID(client.ID);
             
             User theUserVotedFor = Program.gm.UserFromID(package.VotedUserID);
-            // Votes for unknown IDs are dropped.
+            // Votes for unknown IDs are dropped; votes for one player, arriving on several
+            // connections at once, are counted one at a time.
             if (theUserVotedFor != null)
             { 
-                user.VoteFor(theUserVotedFor);
+                lock (theUserVotedFor) user.VoteFor(theUserVotedFor);
             }
         }
     }
