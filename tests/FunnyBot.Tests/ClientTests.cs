@@ -109,6 +109,7 @@ namespace FunnyBot.Tests
     public class ClientTests : IClassFixture<ClientWindow>
     {
         const string Disconnected = "Disconnected from server.";
+        static string VoiceLines => Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "Voice Line");
         readonly ClientWindow window;
 
         public ClientTests(ClientWindow window)
@@ -236,8 +237,7 @@ namespace FunnyBot.Tests
         [Fact]
         public void NarratorAndMusicToggle()
         {
-            string voiceLines = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "Voice Line");
-            Func<int> spoken = () => Directory.Exists(voiceLines) ? Directory.GetFiles(voiceLines, "*.wav").Length : 0;
+            Func<int> spoken = () => Directory.Exists(VoiceLines) ? Directory.GetFiles(VoiceLines, "*.wav").Length : 0;
             using (FakeServer server = Connect("Alice"))
             {
                 int before = spoken();
@@ -264,10 +264,9 @@ namespace FunnyBot.Tests
         [Fact]
         public void ClosingTheWindowClearsTheVoiceLines()
         {
-            string voiceLines = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "Voice Line");
-            Directory.CreateDirectory(voiceLines);
+            Directory.CreateDirectory(VoiceLines);
             window.OnUi(() => window.Form.Close());
-            Assert.False(Directory.Exists(voiceLines));
+            Assert.False(Directory.Exists(VoiceLines));
         }
     }
 }
