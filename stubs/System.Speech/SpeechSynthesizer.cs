@@ -8,9 +8,9 @@ using System.Speech.AudioFormat;
 
 namespace System.Speech.AudioFormat
 {
-    public enum AudioBitsPerSample { Eight = 8, Sixteen = 16 }
+    public enum AudioBitsPerSample { Sixteen = 16 }
 
-    public enum AudioChannel { Mono = 1, Stereo = 2 }
+    public enum AudioChannel { Mono = 1 }
 
     public class SpeechAudioFormatInfo
     {
