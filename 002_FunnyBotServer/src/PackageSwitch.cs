@@ -50,11 +50,10 @@ namespace FunnyBotServer
             User user = Program.gm.UserFromID(client.ID);
             
             User theUserVotedFor = Program.gm.UserFromID(package.VotedUserID);
-            // Votes for unknown IDs are dropped; votes for one player, arriving on several
-            // connections at once, are counted one at a time.
+            // Votes for unknown IDs are dropped.
             if (theUserVotedFor != null)
             { 
-                lock (theUserVotedFor) user.VoteFor(theUserVotedFor);
+                user.VoteFor(theUserVotedFor);
             }
         }
     }

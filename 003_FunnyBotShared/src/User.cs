@@ -132,7 +132,8 @@ namespace FunnyBotShared
             }
 
             SharedDebug.Line("Player " + ID + " has voted for player " + other.ID);
-            other.Answers.Last().Votes++;
+            // Votes for one player arrive on several connections' threads at once.
+            lock (other) other.Answers.Last().Votes++;
             HasVoted = true;
         }
 
