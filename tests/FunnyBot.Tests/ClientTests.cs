@@ -76,7 +76,7 @@ namespace FunnyBot.Tests
 
         public int Accept()
         {
-            Assert.True(Poll.Until(() => listener.Pending(), 10), "The client did not connect");
+            Assert.True(Poll.Until(() => Pending, 10), "The client did not connect");
             client = listener.AcceptTcpClient();
             client.ReceiveTimeout = 10000;
             byte[] version = new byte[4];
@@ -180,7 +180,7 @@ namespace FunnyBot.Tests
                 server.Send(new FunnyBotShared.Packages.Answer(new Answer("cats", 2)), new FunnyBotShared.Packages.Answer(sent), new ClientStateChange(GameState.Vote));
                 Assert.True(window.Shows("voteModePageMat"));
                 Assert.Equal(new[] { "cats" }, window.VisibleButtons());
-                window.OnUi(() => window.Form.Controls.Find("voteModeTableMat", true).Single().Controls.OfType<Button>().Single(b => b.Visible).PerformClick());
+                window.OnUi(() => window.Find<Control>("voteModeTableMat").Controls.OfType<Button>().Single(b => b.Visible).PerformClick());
                 Assert.Equal(2, server.Receive<Vote>().VotedUserID);
 
                 server.Send(new ClientStateChange(GameState.GameOver));
