@@ -35,20 +35,28 @@ namespace FunnyBotServer
         int GetVersion()
         {
             byte[] buffer = new byte[4];
-            stream.Read(buffer, 0, 4);
+            int offset = 0, read;
+            try
+            {
+                while (offset < 4 && (read = stream.Read(buffer, offset, 4 - offset)) > 0)
+                    offset += read;
+            }
+            catch(Exception)
+            {
+                // A reset or closed connection reads as a short one.
+            }
 
             return BitConverter.ToInt32(buffer, 0);
         }
 
         void DataReceiver()
         {
-            // Holding the Clients lock during the handshake stops SendToAll and other Clients
-            // users until the first four bytes arrive.
+            // The first four bytes from the peer are read as the network version, outside the
+            // Clients lock so that a slow peer holds up no one else; if the peer closes first, the
+            // rest of the buffer stays zero.
+            int newVersion = GetVersion();
             lock (ClientHandler.Clients)
             {
-                // The first four bytes from the peer are read as the network version; a short read
-                // leaves the rest of the buffer zero.
-                int newVersion = GetVersion();
                 if (newVersion != ClientHandler.NETWORK_VERSION)
                 {
                     GameManager.Log("Client " + ID + " disconnected! Reported version number was " + newVersion + " but I expected " + ClientHandler.NETWORK_VERSION);

@@ -21,8 +21,8 @@ namespace FunnyBotServer
         static Thread receiverThread;
         static TcpListener tcpListener;
         /// <summary>
-        /// A byte, so after 256 connections IDs wrap around and can repeat an ID still held by a
-        /// connected client.
+        /// A byte, so after 256 connections IDs wrap around; an ID still held by a connected client
+        /// is skipped.
         /// </summary>
         static byte idCounter = 0;
 
@@ -55,6 +55,7 @@ namespace FunnyBotServer
                 // thread that needs Clients.
                 lock (Clients)
                 { 
+                    while (Clients.Any(c => c.ID == idCounter)) idCounter++;
                     Client newClient = new Client(idCounter++, client);
                     Clients.Add(newClient);
                     OnNewClientConnect?.Invoke(newClient);

@@ -476,7 +476,9 @@ namespace FunnyBotServer
 
         void SendGameInfo()
         {
-            ClientHandler.SendToAll(new GameInfo(allUsers.ToArray()));
+            User[] users;
+            lock (allUsers) users = allUsers.ToArray();
+            ClientHandler.SendToAll(new GameInfo(users));
         }
 
         void SendGameInfo(Client client)
@@ -488,7 +490,7 @@ namespace FunnyBotServer
 
 
         bool EnoughPlayers => NonSpectators.Length >= MIN_PLAYERS;
-        User[] NonSpectators => allUsers.Where(u => u.IsSpectator == false).ToArray();
+        User[] NonSpectators { get { lock (allUsers) return allUsers.Where(u => u.IsSpectator == false).ToArray(); } }
 
 
 
@@ -603,6 +605,7 @@ namespace FunnyBotServer
             {
                 GameManager.Log("Error while sending to web restful: " + e.Message);
             }
+            client.Dispose();
         }
     }
 }

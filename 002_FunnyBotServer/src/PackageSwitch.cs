@@ -30,9 +30,9 @@ namespace FunnyBotServer
 
         static void Answer(Client client, FunnyBotShared.Packages.Answer package)
         {
-            // The user may be missing if it already left, and then the next line throws on this
-            // connection's thread.
+            // The user is missing once it has left the game; its package is then dropped.
             User user = Program.gm.UserFromID(client.ID);
+            if (user == null) return;
 
             package.Data.UserID = user.ID;
             user.AddAnswer(package.Data);
@@ -42,12 +42,14 @@ namespace FunnyBotServer
         static void NameInfo(Client client, NameInfo package)
         {
             User user = Program.gm.UserFromID(client.ID);
+            if (user == null) return;
             user.SetName(package.Name);
         }
 
         static void Vote(Client client, Vote package)
         {
             User user = Program.gm.UserFromID(client.ID);
+            if (user == null) return;
             
             User theUserVotedFor = Program.gm.UserFromID(package.VotedUserID);
             // Votes for unknown IDs are dropped.

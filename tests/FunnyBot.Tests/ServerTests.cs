@@ -236,9 +236,15 @@ namespace FunnyBot.Tests
         {
             using (ServerProcess server = new ServerProcess())
             {
+                // A peer that has not sent its version yet holds up no later joiner, and is
+                // dropped when its program is killed without sending one.
+                Process silent = Process.Start("bash", "-c 'exec 3<>/dev/tcp/127.0.0.1/" + NetworkHelper.PORT + "; sleep 60'");
+                server.WaitFor("Connected to client");
                 Player player = new Player("Old", null, 70);
                 Assert.True(Poll.Until(() => player.Closed, 10));
                 server.WaitFor("Reported version number was 70 but I expected 69");
+                silent.Kill();
+                server.WaitFor("Reported version number was 0 but I expected 69");
             }
         }
 
