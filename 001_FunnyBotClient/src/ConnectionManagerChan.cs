@@ -1,6 +1,7 @@
 using FunnyBotShared;
 using FunnyBotShared.Packages;
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -62,6 +63,10 @@ namespace FunnyBotClient
             {
                 MessageBox.Show("Socket Exception: " + e.Message.ToString());
             }
+            catch (IOException e)
+            {
+                MessageBox.Show("IO Exception: " + e.Message.ToString());
+            }
 
             // Reached only after a caught exception, so a half-opened client is released and state
             // reset.
@@ -79,6 +84,10 @@ namespace FunnyBotClient
 
         public static void CloseClient()
         {
+            // The receive thread of this connection is let go before the socket is closed, so it
+            // does not close the connection again, nor one made after it.
+            Thread thread = receiveThread;
+            receiveThread = null;
             if (tcpClient != null)
             {
                 tcpClient.Close();
@@ -92,12 +101,12 @@ namespace FunnyBotClient
             Form1.i.Winvoke(delegate { Form1.i.ChangeTab(GameState.GameOver); });
             TTSManager.SayLine(new TTSLine("Disconnected from server."));
 
-            if (receiveThread != null)
+            if (thread != null)
             {
                 // CloseClient runs on the receive thread itself after a receive failure, so Abort
                 // here ends that thread; the UI switch and spoken line must therefore happen
                 // before this call.
-                receiveThread.Abort();
+                thread.Abort();
             }
         }
 
@@ -125,7 +134,8 @@ namespace FunnyBotClient
                 }
                 catch (Exception)
                 {
-                    CloseClient();
+                    if (receiveThread == Thread.CurrentThread)
+                        CloseClient();
                     break;
                 }
 

@@ -410,7 +410,7 @@ namespace FunnyBotClient
 
         private void PlayMusic()
         {
-            engine = new ISoundEngine();
+            engine = engine ?? new ISoundEngine();
             // The path is built from the entry assembly's folder rather than the working
             // directory. The true argument loops the track.
             currentSound = engine.Play2D(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\Audio\\music.wav", true);
@@ -547,8 +547,8 @@ namespace FunnyBotClient
 
             if (MusicToggle == false)
             {
-                // Disabling stops the current sound. Re-enabling starts the track again from a
-                // fresh engine.
+                // Disabling stops the current sound. Re-enabling starts the track again on the
+                // same engine.
                 currentSound.Stop();
                 this.toggleMusicButtonMat.Text = "Enable Music";
             }

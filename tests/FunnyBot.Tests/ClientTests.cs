@@ -262,6 +262,31 @@ namespace FunnyBot.Tests
         }
 
         [Fact]
+        public void ReconnectingAsTheDropIsAnnouncedKeepsTheNewConnection()
+        {
+            FieldInfo connection = typeof(Form1).Assembly.GetType("FunnyBotClient.ConnectionManagerChan").GetField("tcpClient", BindingFlags.NonPublic | BindingFlags.Static);
+            FakeServer first = Connect("Alice"), second = null;
+            // The window is kept busy until the drop has let the old connection go, then connects again at once.
+            window.OnUi(() =>
+            {
+                window.Find<Label>("subtitleLabelMat").Text = "";
+                first.Dispose();
+                Assert.True(Poll.Until(() => connection.GetValue(null) == null, 10));
+                second = new FakeServer();
+                window.Click("connectButtonMat");
+            });
+            using (second)
+            {
+                Assert.Equal(69, second.Accept());
+                Assert.True(Poll.Until(() => window.Text("subtitleLabelMat") == Disconnected, 10));
+                Thread.Sleep(500);
+                second.Send(new GameInfo(new[] { NewUser(1, "") }), new Welcome(1));
+                Assert.Equal("Alice", second.Receive<NameInfo>().Name);
+                Drop(second);
+            }
+        }
+
+        [Fact]
         public void ClosingTheWindowClearsTheVoiceLines()
         {
             Directory.CreateDirectory(VoiceLines);
