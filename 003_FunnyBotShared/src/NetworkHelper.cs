@@ -69,7 +69,7 @@ namespace FunnyBotShared
                     int read = stream.Read(chunk, 0, Math.Min(chunk.Length, remaining));
                     if (read <= 0)
                     {
-                        break;
+                        throw new Exception("The connection was closed before the whole package arrived");
                     }
                     memory.Write(chunk, 0, read);
                     remaining -= read;
@@ -86,7 +86,7 @@ namespace FunnyBotShared
                 int read = stream.Read(buffer, offset, count - offset);
                 if (read <= 0)
                 {
-                    break;
+                    throw new Exception("The connection was closed before the whole package arrived");
                 }
                 offset += read;
             }

@@ -17,6 +17,8 @@ namespace FunnyBotShared
 
         string Audio { get; set; }
 
+        static ISoundEngine engine;
+
         public TTSLine(string display, string audio)
         {
             this.Display = display;
@@ -58,10 +60,11 @@ namespace FunnyBotShared
                 ss.SetOutputToWaveFile(filePath, new SpeechAudioFormatInfo(32000, AudioBitsPerSample.Sixteen, AudioChannel.Mono));
 
                 ss.Speak(Audio);
+                ss.SetOutputToNull();
 
                 if (volume > 0)
                 {
-                    ISoundEngine engine = new ISoundEngine();
+                    engine = engine ?? new ISoundEngine();
                     engine.Play2D(filePath);
                 }
             }

@@ -38,6 +38,11 @@ namespace System.Speech.Synthesis
             waveFile = path.Replace('\\', Path.DirectorySeparatorChar);
         }
 
+        public void SetOutputToNull()
+        {
+            waveFile = null;
+        }
+
         public void Speak(string textToSpeak)
         {
             var info = new ProcessStartInfo("espeak-ng", "--stdin -a " + Volume + " -s " + (175 + Rate * 15) + " -w \"" + waveFile + "\"")
