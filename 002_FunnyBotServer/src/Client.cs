@@ -35,11 +35,9 @@ namespace FunnyBotServer
         int GetVersion()
         {
             byte[] buffer = new byte[4];
-            int offset = 0, read;
             try
             {
-                while (offset < 4 && (read = stream.Read(buffer, offset, 4 - offset)) > 0)
-                    offset += read;
+                Helper.ReadFully(buffer, 4);
             }
             catch(Exception)
             {

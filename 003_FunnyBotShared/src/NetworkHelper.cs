@@ -78,7 +78,7 @@ namespace FunnyBotShared
             }
         }
 
-        private void ReadFully(byte[] buffer, int count)
+        public void ReadFully(byte[] buffer, int count)
         {
             int offset = 0;
             while (offset < count)
