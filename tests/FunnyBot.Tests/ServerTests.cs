@@ -18,7 +18,7 @@ namespace FunnyBot.Tests
     /// </summary>
     sealed class ServerProcess : IDisposable
     {
-        public static readonly string Folder = BuildOutput("002_FunnyBotServer");
+        public static readonly string Folder = BuildOutput("FunnyBotServer");
 
         readonly Process process = new Process();
         readonly List<string> log = new List<string>();
