@@ -160,7 +160,7 @@ namespace FunnyBotClient
                     break;
             }
             // A dropped connection overrides every game state and forces the connect page.
-            if (!ConnectionManagerChan.Connected)
+            if (!ConnectionManager.Connected)
             {
                 showTab = "connectPageMat";
             }
@@ -380,7 +380,7 @@ namespace FunnyBotClient
             // Leaving the vote page before sending removes the buttons, so a second vote cannot be
             // clicked.
             ChangeTab(GameState.ReadMode);
-            ConnectionManagerChan.SendPackage(new Vote(user.ID));
+            ConnectionManager.SendPackage(new Vote(user.ID));
         }
 
         /// <summary>
@@ -448,7 +448,7 @@ namespace FunnyBotClient
 
         private void answerSubmitButtonMat_Click(object sender, EventArgs e)
         {
-            ConnectionManagerChan.SendPackage(new FunnyBotShared.Packages.Answer(new FunnyBotShared.Answer(answerInputBoxMat.Text, gm.MyID)));
+            ConnectionManager.SendPackage(new FunnyBotShared.Packages.Answer(new FunnyBotShared.Answer(answerInputBoxMat.Text, gm.MyID)));
             // The answer text is already captured in the package, so clearing the box afterwards
             // is safe.
             ChangeTab(GameState.ReadMode);
@@ -538,7 +538,7 @@ namespace FunnyBotClient
                 return;
             }
 
-            ConnectionManagerChan.Connect(ipAddressTextBoxMat.Text);
+            ConnectionManager.Connect(ipAddressTextBoxMat.Text);
         }
 
         private void toggleMusicButtonMat_Click(object sender, EventArgs e)

@@ -77,7 +77,7 @@ namespace FunnyBotClient
             // The server's ID is stored before replying with our name, so MyUser can be resolved
             // afterwards.
             Form1.i.gm.MyID = package.ID;
-            ConnectionManagerChan.SendPackage(new NameInfo(Form1.ScreenName));
+            ConnectionManager.SendPackage(new NameInfo(Form1.ScreenName));
         }
         public static void TimerInfo(TimerInfo package) {
             // The remaining seconds become an absolute local end time, e.g. 30 seconds left at

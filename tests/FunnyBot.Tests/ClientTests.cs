@@ -264,7 +264,7 @@ namespace FunnyBot.Tests
         [Fact]
         public void ReconnectingAsTheDropIsAnnouncedKeepsTheNewConnection()
         {
-            FieldInfo connection = typeof(Form1).Assembly.GetType("FunnyBotClient.ConnectionManagerChan").GetField("tcpClient", BindingFlags.NonPublic | BindingFlags.Static);
+            FieldInfo connection = typeof(Form1).Assembly.GetType("FunnyBotClient.ConnectionManager").GetField("tcpClient", BindingFlags.NonPublic | BindingFlags.Static);
             FakeServer first = Connect("Alice"), second = null;
             // The window is kept busy until the drop has let the old connection go, then connects again at once.
             window.OnUi(() =>

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace FunnyBotClient
 {
-    static class ConnectionManagerChan
+    static class ConnectionManager
     {
         private const int NETWORK_VERSION = 69;
         private const int SERVER_PORT = 13523;
