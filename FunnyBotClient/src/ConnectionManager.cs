@@ -12,7 +12,7 @@ namespace FunnyBotClient
     static class ConnectionManager
     {
         private const int NETWORK_VERSION = 69;
-        private const int SERVER_PORT = 13523;
+        private const int SERVER_PORT = NetworkHelper.PORT;
 
         private static TcpClient tcpClient;
         private static NetworkStream networkStream;

@@ -18,7 +18,7 @@ namespace FunnyBotClient
             {
                 // Binding port 16000 fails if another program already holds it; the message box
                 // then tells the player to enter the IP by hand.
-                receiver = new UdpClient(16000);
+                receiver = new UdpClient(FunnyBotShared.NetworkHelper.UDPPORT);
                 receiverThread = new Thread(ReceiveBroadcast);
                 // A background thread lets the process exit while Receive is still blocking.
                 receiverThread.IsBackground = true;
@@ -38,7 +38,7 @@ namespace FunnyBotClient
                 // Runs until the socket throws, which also happens when the client quits.
                 while (true)
                 {
-                    IPEndPoint e = new IPEndPoint(IPAddress.Any, 16000);
+                    IPEndPoint e = new IPEndPoint(IPAddress.Any, FunnyBotShared.NetworkHelper.UDPPORT);
                     byte[] recv = receiver.Receive(ref e);
                     string message = Encoding.ASCII.GetString(recv);
 

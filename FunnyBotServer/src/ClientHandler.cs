@@ -1,3 +1,4 @@
+using FunnyBotShared;
 using FunnyBotShared.Packages;
 using System;
 using System.Collections.Generic;
@@ -42,9 +43,9 @@ namespace FunnyBotServer
         {
             GameManager.Log("Starting server");
             GameManager.Log("Server is running");
-            GameManager.Log("IP: " + GetLocalIPAddress() + ":" + 13523);
+            GameManager.Log("IP: " + GetLocalIPAddress() + ":" + NetworkHelper.PORT);
             GameManager.Log();
-            tcpListener = new TcpListener(IPAddress.Any, 13523);
+            tcpListener = new TcpListener(IPAddress.Any, NetworkHelper.PORT);
             tcpListener.Start();
 
             while (true)

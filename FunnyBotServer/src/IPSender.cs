@@ -24,7 +24,7 @@ namespace FunnyBotServer
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             // Sending to the broadcast address needs this option, or SendTo fails.
             socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-            endPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["BroadcastAddress"]), 16000);
+            endPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["BroadcastAddress"]), FunnyBotShared.NetworkHelper.UDPPORT);
 
             timer = new Thread(Broadcast);
             message = Encoding.ASCII.GetBytes(FunnyBotShared.NetworkHelper.SERVERIDENTIFIER);
