@@ -57,15 +57,15 @@ namespace FunnyBotClient
             }
             catch (ArgumentNullException e)
             {
-                MessageBox.Show("Argument Null Exception: " + e.Message.ToString());
+                MessageBox.Show("Argument Null Exception: " + e.Message);
             }
             catch (SocketException e)
             {
-                MessageBox.Show("Socket Exception: " + e.Message.ToString());
+                MessageBox.Show("Socket Exception: " + e.Message);
             }
             catch (IOException e)
             {
-                MessageBox.Show("IO Exception: " + e.Message.ToString());
+                MessageBox.Show("IO Exception: " + e.Message);
             }
 
             // Reached only after a caught exception, so a half-opened client is released and state

@@ -346,13 +346,13 @@ namespace FunnyBotClient
 
             // Standings are sorted by total votes, highest first, whereas game end keeps the
             // NonSpectators order.
-            var uses = gm.NonSpectators.OrderByDescending(u => u.Answers.Sum(a => a.Votes)).ToArray();
+            var users = gm.NonSpectators.OrderByDescending(u => u.Answers.Sum(a => a.Votes)).ToArray();
 
             int length = Math.Min(voteButtons.Length, gm.NonSpectators.Length);
 
             for (int i = 0; i < length; i++)
             {
-                var user = uses[i];
+                var user = users[i];
 
                 // A user with no answers leaves their button hidden, which can leave a gap in the
                 // row.

@@ -54,7 +54,7 @@ namespace FunnyBotClient
         public void ReadAnswer(FunnyBotShared.Answer answer) {
             // Answers that arrive before any prompt are dropped, since there is no sentence to
             // fill.
-            if ((object)CurrentPrompt == null)
+            if (CurrentPrompt == null)
                 return;
 
             // The answer is spoken inside the prompt, replacing each "blank" with the answer text.

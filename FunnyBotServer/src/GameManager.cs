@@ -386,7 +386,7 @@ namespace FunnyBotServer
                 {
                     // Sent only for non-empty answers without a bad word; the call is
                     // fire-and-forget so rounds never wait on the web.
-                    SendAnswerToAPI(user.Name, user.Answers.Last(), currentPrompt.Display);
+                    SendAnswerToAPI(user.Name, latestAnswer, currentPrompt.Display);
                 }
             }
         }

@@ -51,7 +51,7 @@ namespace FunnyBotShared
                 Directory.CreateDirectory(folderPath);
             }
 
-            string filePath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\Voice Line\\" + Guid.NewGuid() + ".wav";
+            string filePath = folderPath + Guid.NewGuid() + ".wav";
 
             using (var ss = new SpeechSynthesizer())
             {
