@@ -11,37 +11,37 @@ namespace FunnyBotClient
         public static void HandlePackage(BasePackage package) {
             if (package is Answer)
             {
-                Answer((package as Answer));
+                Answer(package as Answer);
                 return;
             }
             if (package is ClientStateChange)
             {
-                ClientStateChange((package as ClientStateChange));
+                ClientStateChange(package as ClientStateChange);
                 return;
             }
             if (package is GameInfo)
             {
-                GameInfo((package as GameInfo));
+                GameInfo(package as GameInfo);
                 return;
             }
             if (package is PlayTTSLine)
             {
-                PlayTTSLine((package as PlayTTSLine));
+                PlayTTSLine(package as PlayTTSLine);
                 return;
             }
             if (package is Prompt)
             {
-                Prompt((package as Prompt));
+                Prompt(package as Prompt);
                 return;
             }
             if (package is Welcome)
             {
-                Welcome((package as Welcome));
+                Welcome(package as Welcome);
                 return;
             }
             if (package is TimerInfo)
             {
-                TimerInfo((package as TimerInfo));
+                TimerInfo(package as TimerInfo);
                 return;
             }
         }
