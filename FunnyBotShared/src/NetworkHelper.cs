@@ -66,11 +66,8 @@ namespace FunnyBotShared
                 int remaining = count;
                 while (remaining > 0)
                 {
-                    int read = stream.Read(chunk, 0, Math.Min(chunk.Length, remaining));
-                    if (read <= 0)
-                    {
-                        throw new Exception("The connection was closed before the whole package arrived");
-                    }
+                    int read = Math.Min(chunk.Length, remaining);
+                    ReadFully(chunk, read);
                     memory.Write(chunk, 0, read);
                     remaining -= read;
                 }
